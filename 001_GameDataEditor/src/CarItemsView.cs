@@ -90,7 +90,7 @@ public class CarItemsView : EnhancedScrollerCellView {
     }
 
     void GoShop() {
-        milaTor.Widget.WidgetManager.Instance.Push(milaTor.Widget.WidgetName.ShopPanle);
+        eeGames.Widget.WidgetManager.Instance.Push(eeGames.Widget.WidgetName.ShopPanle);
     }
 
     public void OnClick_Jump() {

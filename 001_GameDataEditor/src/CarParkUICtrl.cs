@@ -138,7 +138,7 @@ public class CarParkUICtrl : MonoBehaviour
         }
 
         // The saved CtrlType is used as an index into ctrls, so it must be less than ctrls.Length.
-        ctrls[PlayerPrefs.GetInt("CtrlType", 0)].SetActive(true);
+        ctrls[PlayerPrefs.GetInt("vehicleCtrlType", 0)].SetActive(true);
 
         if (pauseSetting.music.isOn)
             PersistentAudioSettings.MusicVolume = 1f;

@@ -359,7 +359,7 @@ public class Garage : SDKComponent
     {
         // The tip shows only when no widget is open; the counter rises only when it is shown, so a
         // blocked tip is tried again next visit.
-        if (milaTor.Widget.WidgetManager.Instance.nowStackSize == 0)
+        if (eeGames.Widget.WidgetManager.Instance.nowStackSize == 0)
         {
             GameObject garageTip1 = (GameObject)Instantiate(Resources.Load("Garege_Tip1"));
             PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1", 0) + 1);
@@ -369,7 +369,7 @@ public class Garage : SDKComponent
     [ContextMenu("ShowGarageTip2")]
     public void ShowGarageTip2()
     {
-        if (milaTor.Widget.WidgetManager.Instance.nowStackSize == 0)
+        if (eeGames.Widget.WidgetManager.Instance.nowStackSize == 0)
         {
             GameObject garageTip2 = (GameObject)Instantiate(Resources.Load("Garege_Tip2"));
             PlayerPrefs.SetInt("ShowGarageTip2", PlayerPrefs.GetInt("ShowGarageTip2", 0) + 1);
@@ -795,7 +795,7 @@ public class Garage : SDKComponent
 
     void GoShop()
     {
-        milaTor.Widget.WidgetManager.Instance.Push(milaTor.Widget.WidgetName.ShopPanle);
+        eeGames.Widget.WidgetManager.Instance.Push(eeGames.Widget.WidgetName.ShopPanle);
     }
     public void PaintClick()
     {

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WatchAdGetRewardButtonEffect : MonoBehaviour
+{
+    public bool IsAnimate = true;
+}

@@ -1,0 +1,4 @@
+using Xunit;
+
+// The tests share the engine stand-in's static state, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
