@@ -36,6 +36,11 @@ namespace Example
             var type = typeof(Main).Assembly.GetTypes().FirstOrDefault(t => t.Name == command.Substring(0, dot));
             var target = type == null ? null : UnityEngine.Object.FindObjectOfType(type);
             if (target == null) return "no " + command.Substring(0, dot) + " in this scene";
+            // A toggle or button field of the component: set the toggle, or click the button.
+            var field = type.GetField(command.Substring(dot + 1));
+            if (field?.GetValue(target) is Toggle toggle) toggle.isOn = bool.Parse(arg);
+            else if (field?.GetValue(target) is Button button) button.onClick.Invoke();
+            if (field != null) return "ok " + command + (arg == null ? "" : " " + arg);
             var method = type.GetMethods().FirstOrDefault(m => m.Name == command.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1));
             if (method == null) return "no method " + command;
             object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };

@@ -119,7 +119,7 @@ namespace UnityEngine
         public bool activeSelf { get { return _active; } }
         public bool activeInHierarchy
         {
-            get { return !destroyed && !isAsset && _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return !destroyed && _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
