@@ -11,6 +11,9 @@ namespace Example
     /// <summary>The start's commands: button presses, waiting, posted notifications and the screen.</summary>
     public static class Commands
     {
+        // Purchase rewards are no button: only the store's answer to a paid bill runs them.
+        static readonly string[] purchaseRewards = { "BuySucceeded", "UnlockScene1FreeMode", "UnlockScene2FreeMode", "UnlockScene2LevelMode", "firstPurchaseReward" };
+
         /// <summary>Runs one command line; returns false on quit.</summary>
         public static bool Run(string line, TextWriter output)
         {
@@ -41,6 +44,7 @@ namespace Example
             if (field?.GetValue(target) is Toggle toggle) toggle.isOn = bool.Parse(arg);
             else if (field?.GetValue(target) is Button button) button.onClick.Invoke();
             if (field != null) return "ok " + command + (arg == null ? "" : " " + arg);
+            if (purchaseRewards.Contains(command.Substring(dot + 1))) return "refused: " + command + " runs only from a paid bill";
             var method = type.GetMethods().FirstOrDefault(m => m.Name == command.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1));
             if (method == null) return "no method " + command;
             object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };

@@ -45,10 +45,15 @@ namespace Example
             cover.BuyKey = "unlock_free_mode";
             cover.sound.onValueChanged.AddListener(cover.OnSound);
             cover.music.onValueChanged.AddListener(cover.OnMusic);
-            foreach (var window in new[] { cover.UnlockScene1FreeWindow, cover.UnlockScene2FreeWindow, cover.UnlockScene2LevelWindow })
+            var unlocks = new UnityEngine.Events.UnityAction[] { cover.UnlockScene1FreeMode, cover.UnlockScene2FreeMode, cover.UnlockScene2LevelMode };
+            var windows = new[] { cover.UnlockScene1FreeWindow, cover.UnlockScene2FreeWindow, cover.UnlockScene2LevelWindow };
+            for (int i = 0; i < 3; i++)
             {
-                window.AddComponent<UITween>().tweenName = window.name;
-                window.SetActive(false);
+                windows[i].AddComponent<UITween>().tweenName = windows[i].name;
+                var unlock = windows[i].AddComponent<UnlockItem>();
+                unlock.payKey = windows[i].name;
+                unlock.BuySucceedReward.AddListener(unlocks[i]);
+                windows[i].SetActive(false);
             }
             var stars = Add<UnlockStarShow>("UnlockStarShow", cover.UnlockScene1FreeWindow.transform);
             Tween("FreeUnlocked", stars.transform);
