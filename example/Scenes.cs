@@ -127,6 +127,7 @@ namespace Example
             rule.userCraneTruck = truck.GetComponent<RCCCarControllerV2>();
             rule.userCraneTruckCrane = truck.targetCrane;
             rule.followCamera = follow;
+            rule.missionCount = 2;
             rule.cameraList = Add<VehicleTypeCameraList>("CameraList");
             rule.frafficCtrlCenter = Add<TrafficCtrlCenter>("TrafficCtrlCenter", null, false);
             Node("Node 卡车", car, false);
