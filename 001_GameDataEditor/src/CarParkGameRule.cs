@@ -597,6 +597,7 @@ public class CarParkGameRule : MonoBehaviour
     /// </summary>
     public void OnNextLevel()
     {
+        TimeManager.scale = 1;
         if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)
         {
             Loading.LoadScene("Cover", "Loading");
@@ -613,6 +614,7 @@ public class CarParkGameRule : MonoBehaviour
 
     public void OnBackGarage()
     {
+        TimeManager.scale = 1;
         SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd);
         Loading.LoadScene("Garage", "Loading");
     }
