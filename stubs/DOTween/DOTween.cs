@@ -29,11 +29,7 @@ namespace DG.Tweening
             {
                 Goto(duration);
                 loopsDone++;
-                if (loops >= 0 && loopsDone >= loops)
-                {
-                    onComplete?.Invoke();
-                    return true;
-                }
+                if (loops >= 0 && loopsDone >= loops) return true;
                 elapsed -= duration;
             }
             Goto(elapsed);
@@ -139,7 +135,12 @@ namespace DG.Tweening
         {
             foreach (Tween t in tweens.ToArray())
                 if (tweens.Contains(t) && t.Advance(t.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime))
+                {
                     tweens.Remove(t);
+                    // As in DOTween's safe mode, a failing callback is logged and the other tweens go on.
+                    try { t.onComplete?.Invoke(); }
+                    catch (Exception e) { Debug.LogError("Tween callback: " + e); }
+                }
         }
     }
 }
