@@ -87,7 +87,6 @@ namespace Example
             garage.paintItemControl = garage.paintScroller.GetComponent<PaintItemControl>();
             garage.wheelControl = garage.wheelScroller.GetComponent<WheelItemControl>();
             Fill(garage);
-            garage.changeCarToggle.isOn = false;
             garage.changeCarToggle.onValueChanged.AddListener(on => garage.OnChangeCar());
         }
 
