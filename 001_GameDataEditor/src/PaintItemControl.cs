@@ -1,39 +1,13 @@
-using UnityEngine;
-using EnhancedUI.EnhancedScroller;
+using System.Collections.Generic;
+using GameDataEditor;
 
 // Scroller delegate over the current car's paints.
-public class PaintItemControl : MonoBehaviour, IEnhancedScrollerDelegate
+public class PaintItemControl : CarItemControl
 {
-    public Garage garage;
-    public EnhancedScroller scroller;
-    public CarItemsView cellPrefab;
+    protected override CarItemsView.ItemType Type { get { return CarItemsView.ItemType.paint; } }
 
-    public int GetNumberOfCells(EnhancedScroller s)
+    protected override List<GDEItemData> Items(GDECarData car)
     {
-        return garage.cars[garage.nowCar].paint_list.Count;
-    }
-
-    public EnhancedScrollerCellView GetCellView(EnhancedScroller s, int dataIndex, int cellIndex)
-    {
-        CarItemsView cell = s.GetCellView(cellPrefab) as CarItemsView;
-        cell.garage = garage;
-        cell.number = dataIndex;
-        cell.type = CarItemsView.ItemType.paint;
-        cell.SetData(garage.cars[garage.nowCar].paint_list[dataIndex]);
-        return cell;
-    }
-
-    public void FreshView(bool reload)
-    {
-        scroller.Delegate = this;
-        if (reload) scroller.ReloadData();
-        else scroller.RefreshActive();
-    }
-
-    public void JumpTo(int index)
-    {
-        int to = index - scroller.centerNumber;
-        if (to < 0) to += scroller.NumberOfCells;
-        scroller.JumpToDataIndex(to, 0, 0, true, EnhancedScroller.TweenType.linear, 0, null);
+        return car.paint_list;
     }
 }
