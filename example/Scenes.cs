@@ -189,7 +189,7 @@ namespace Example
                 }
                 fill.itemsPurchaseKey.AddRange(new[] { "first_purchase_1", "first_purchase_2" });
                 fill.itemsPurchasePrice.AddRange(new[] { 4.5f, 9.99f });
-                fill.headerInfo.AddRange(new[] { "Gift car", "Gift loader" });
+                fill.headerInfo.AddRange(new[] { "Gift loader", "Gift car" });
                 fill.GetCashButtons();
                 fill.FillInfos();
             }

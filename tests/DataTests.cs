@@ -47,6 +47,6 @@ public class DataTests : GameTest
         Assert.Same(c.paint_list[2], c.nowpaint);
         Assert.NotNull(m.GetNowLevelData(6));
         Assert.Null(m.GetNowLevelData(7));
-        Assert.Equal("Car1 Car2 Car3 Car4 Car5 Car6 Car7 Loader1 Loader2 Loader3 Loader4 Loader5 Loader6 Loader7", string.Join(" ", m.GetKeysBySchema("Car")));
+        Assert.Equal("Loader1 Loader2 Loader3 Loader4 Loader5 Loader6 Loader7 Car1 Car2 Car3 Car4 Car5 Car6 Car7", string.Join(" ", m.GetKeysBySchema("Car")));
     }
 }

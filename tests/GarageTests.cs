@@ -242,7 +242,7 @@ public class GarageTests : GameTest
         var o = f.cashButtons;
         Assert.Equal(new[] { 6, 13 }, o.Select(i => i.carIndex));
         Assert.Equal("$4.50", o[0].priceText.text);
-        Assert.Equal("Gift loader", o[1].addText.text);
+        Assert.Equal("Gift car", o[1].addText.text);
         Assert.Equal("first_purchase_1", o[0].purchaseId);
         Assert.False(o[0].mask.activeSelf || o[1].mask.activeSelf);
         o[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
