@@ -61,9 +61,11 @@ namespace Example
 
         static void Garage()
         {
-            foreach (var name in new[] { "LargeCircle", "BottomPanel", "ButtonSwitch", "CarLock_Play", "CarLock", "UpgradeButton", "OnlyMoney",
-                "PaintBanner", "WheelBanner", "BuyCarBanner", "UpgardeBanner", "SettingButton" })
+            foreach (var name in new[] { "LargeCircle", "BottomPanel", "ButtonSwitch", "CarLock_Play", "UpgradeButton", "OnlyMoney",
+                "PaintBanner", "WheelBanner", "BuyCarBanner", "UpgardeBanner" })
                 Tween(name);
+            Tween("SettingButton", null, true);
+            var carLock = Tween("CarLock", null, true);
             var top = Add<TopBarW>("TopBar");
             top.settingButton = Add<ThreeStateButton>("settingButton", top.transform);
             top.dailyButton = Add<ThreeStateButton>("dailyButton", top.transform);
@@ -71,6 +73,7 @@ namespace Example
             Add<Coins>("Coins", top.transform);
             Add<FirstPurchaseSingleton>("FirstPurchaseSingleton");
             var levels = Add<LevelAndScenePanelControl>("LevelAndScenePanel");
+            levels.levels.transform.SetParent(levels.panel.transform);
             levels.panel.SetActive(false);
 
             var go = new GameObject("Garage");
@@ -87,6 +90,9 @@ namespace Example
             garage.paintItemControl = garage.paintScroller.GetComponent<PaintItemControl>();
             garage.wheelControl = garage.wheelScroller.GetComponent<WheelItemControl>();
             Fill(garage);
+            foreach (var unlock in new Component[] { garage.cashBuyCarButton, garage.realMoneyBuyCarButton, garage.claimCarButton, garage.CarNeedRealMoneyText, garage.carNeedMoney })
+                unlock.transform.SetParent(carLock.transform);
+            garage.watchAdUnlockCar.transform.SetParent(carLock.transform);
             garage.changeCarToggle.onValueChanged.AddListener(on => garage.OnChangeCar());
         }
 
