@@ -89,7 +89,6 @@ namespace UnityEngine
         {
             if (obj != null) Engine.destroyQueue.Add((obj, Time.time + t));
         }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -140,7 +139,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return comps.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return comps.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -148,6 +146,11 @@ namespace UnityEngine
             var list = new List<T>();
             Walk(this, go => { if (includeInactive || go.activeInHierarchy) list.AddRange(go.comps.OfType<T>()); });
             return list.ToArray();
+        }
+
+        public static GameObject Find(string name)
+        {
+            return Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         }
 
         internal static void Walk(GameObject go, Action<GameObject> act)
@@ -162,10 +165,6 @@ namespace UnityEngine
             foreach (var c in comps.OfType<MonoBehaviour>().ToArray()) Engine.Call(c, methodName, value);
         }
 
-        public static GameObject Find(string name)
-        {
-            return Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        }
     }
 
     public class Component : Object
@@ -174,7 +173,6 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -190,7 +188,6 @@ namespace UnityEngine
             get { return _enabled; }
             set { if (_enabled != value) { _enabled = value; Engine.Sync(this); } }
         }
-        public bool isActiveAndEnabled { get { return live; } }
     }
 
     public class Coroutine : YieldInstruction
@@ -212,16 +209,11 @@ namespace UnityEngine
             Engine.Resume(co);
             return co;
         }
-        public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-        public void StopAllCoroutines() { foreach (var co in Engine.coroutines) if (co.owner == this) co.done = true; }
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
         }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(p => p.owner == this && p.method == methodName); }
     }
 
     /// <summary>The stand-in's own frame loop: runs the scripts frame by frame the way the engine does.</summary>
@@ -250,8 +242,7 @@ namespace UnityEngine
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += FrameTime;
-            Input.BeginFrame();
+                        Input.BeginFrame();
             List<Behaviour> fresh;
             while ((fresh = Live<Behaviour>().Where(b => b.live && !b.started).ToList()).Count > 0)
                 foreach (var b in fresh) if (b.live && !b.started) { b.started = true; Call(b, "Start", null); }

@@ -7,9 +7,8 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, unscaledDeltaTime, time, unscaledTime;
+        public static float deltaTime, unscaledDeltaTime, time;
         public static float timeScale = 1;
-        public static int frameCount { get { return Engine.frame; } }
     }
 
     public static class PlayerPrefs
@@ -24,13 +23,11 @@ namespace UnityEngine
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
@@ -45,7 +42,7 @@ namespace UnityEngine
         internal static void BeginFrame() { now = next; next = new HashSet<KeyCode>(); }
     }
 
-    public struct RaycastHit { public Vector3 point; public Collider collider; }
+    public struct RaycastHit { public Vector3 point; }
 
     public static class Physics
     {
@@ -116,20 +113,16 @@ namespace UnityEngine
             set { sharedMaterial = value; own = true; }
         }
     }
-    public class MeshRenderer : Renderer { }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass;
-        public bool isKinematic;
-        public float mass = 1;
+        public Vector3 velocity, centerOfMass;
     }
 
     public class Collider : Component
     {
-        public bool enabled = true, isTrigger;
+        public bool enabled = true;
     }
-    public class BoxCollider : Collider { }
 
     public class AudioSource : Behaviour
     {
@@ -137,7 +130,6 @@ namespace UnityEngine
         public float volume = 1, pitch = 1, spatialBlend;
         public bool loop, isPlaying;
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public struct AnimatorStateInfo
@@ -156,10 +148,8 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return current; }
     }
 
-    public class Camera : Behaviour { }
 
     [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
-        public Vector3 localScale = Vector3.one;
 
         public Vector3 localPosition
         {
@@ -19,7 +18,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
         public Transform parent { get { return _parent; } set { SetParent(value); } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
@@ -41,9 +39,7 @@ namespace UnityEngine
         }
 
         public Vector3 InverseTransformPoint(Vector3 p) { return Quaternion.Inverse(rotation) * (p - position); }
-        public Vector3 TransformPoint(Vector3 p) { return position + rotation * p; }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Translate(Vector3 v) { position += rotation * v; }
-        public void LookAt(Transform target) { forward = target.position - position; }
     }
 }

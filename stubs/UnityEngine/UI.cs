@@ -16,7 +16,6 @@ namespace UnityEngine.Events
         List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { calls.Add(call); }
         public void RemoveListener(UnityAction call) { calls.Remove(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
         internal override UnityEventBase CopyEvent() { var e = (UnityEvent)MemberwiseClone(); e.calls = new List<UnityAction>(calls); return e; }
     }
@@ -26,7 +25,6 @@ namespace UnityEngine.Events
         List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
         internal override UnityEventBase CopyEvent() { var e = (UnityEvent<T0>)MemberwiseClone(); e.calls = new List<UnityAction<T0>>(calls); return e; }
     }
@@ -55,10 +53,7 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Selectable : MonoBehaviour
-    {
-        public bool interactable = true;
-    }
+    public class Selectable : MonoBehaviour { }
 
     public class Button : Selectable
     {
