@@ -77,7 +77,6 @@ namespace Example
             levels.panel.SetActive(false);
 
             var go = new GameObject("Garage");
-            go.AddComponent<CarTouchRota>();
             var garage = go.AddComponent<Garage>();
             garage.CarTouchRota_Car = Add<CarTouchRota>("CarTouchRota_Car", go.transform);
             garage.CarTouchRota_Loader = Add<CarTouchRota>("CarTouchRota_Loader", go.transform);
