@@ -25,10 +25,8 @@ namespace UnityEngine
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
         internal object Copy() { return MemberwiseClone(); }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static Object Instantiate(Object original, Transform parent)
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static Object Instantiate(Object original)
         {
             var srcGo = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -37,7 +35,6 @@ namespace UnityEngine
             go.name = srcGo.name + "(Clone)";
             foreach (var c in made) RemapFields(c, map);
             go.transform._parent = null;
-            if (parent != null) go.transform.SetParent(parent, false);
             Engine.SyncTree(go);
             return original is GameObject ? go : (Object)map[original];
         }
@@ -196,7 +193,6 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal int readyFrame;
         internal float resumeAt;
-        internal Coroutine waitFor;
         internal bool done;
     }
 
@@ -257,7 +253,7 @@ namespace UnityEngine
                 }
             }
             foreach (var co in coroutines.ToList())
-                if (!co.done && frame >= co.readyFrame && co.resumeAt <= Time.time && (co.waitFor == null || co.waitFor.done)) Resume(co);
+                if (!co.done && frame >= co.readyFrame && co.resumeAt <= Time.time) Resume(co);
             coroutines.RemoveAll(c => c.done);
             foreach (var b in Live<Behaviour>().ToList()) if (b.live && b.started) Call(b, "LateUpdate", null);
             foreach (var d in destroyQueue.ToList()) if (d.at <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.obj); }
@@ -276,13 +272,9 @@ namespace UnityEngine
         internal static void Resume(Coroutine co)
         {
             if (co.owner == null || !co.owner.gameObject.activeInHierarchy) { co.done = true; return; }
-            co.waitFor = null;
             if (!co.routine.MoveNext()) { co.done = true; return; }
             co.readyFrame = frame + 1;
-            var cur = co.routine.Current;
-            if (cur is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
-            else if (cur is Coroutine c) co.waitFor = c;
-            else if (cur is IEnumerator e) co.waitFor = co.owner.StartCoroutine(e);
+            if (co.routine.Current is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
         }
 
         internal static IEnumerable<T> Live<T>()
