@@ -14,6 +14,7 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         GDEDataManager.Init(AppContext.BaseDirectory + "gde_data.json");
         TimeManager.scale = 1;
+        SDKManager.Instance().pays = false;
         Scenes.Register();
     }
 

@@ -114,8 +114,7 @@ public class GarageTests : GameTest
         Assert.True(On("UpgradeButton"));
         Assert.Equal(100, U.money);
         SDKManager.Instance().pays = true;
-        try { Run("Garage.OnRealMoneyBuy"); }
-        finally { SDKManager.Instance().pays = false; }
+        Run("Garage.OnRealMoneyBuy");
         Assert.Equal(5, car.nowLevel);
         Assert.False(On("UpgradeButton"));
     }
@@ -139,8 +138,8 @@ public class GarageTests : GameTest
         Assert.False(g.cars[3].isunlcok);
         Assert.True(On("CarLock"));
         SDKManager.Instance().pays = true;
-        try { Run("Garage.OnRealMoneyBuy"); }
-        finally { SDKManager.Instance().pays = false; }
+        Run("Garage.OnRealMoneyBuy");
+        SDKManager.Instance().pays = false;
         Assert.True(g.cars[3].isunlcok);
         Assert.Equal(0, g.cars[3].nowLevel);
         s.Drag(-1);
@@ -249,8 +248,7 @@ public class GarageTests : GameTest
         Assert.False(G.cars_ALL[6].isunlcok);
         Assert.False(o[0].mask.activeSelf);
         SDKManager.Instance().pays = true;
-        try { o[0].OnPurchase(); }
-        finally { SDKManager.Instance().pays = false; }
+        o[0].OnPurchase();
         Assert.True(D<GDECarData>("Car7").isunlcok && D<GDECarData>("Loader7").isunlcok);
         Assert.True(o[0].mask.activeSelf);
         Assert.False(o[1].mask.activeSelf);

@@ -47,10 +47,8 @@ public class MenuTests : GameTest
         Run("Cover.OnScene2LevelTreasue", "Cover.OnScene2FreeTreasue");
         Assert.True(c.UnlockScene2FreeWindow.activeSelf);
         Assert.False(c.UnlockScene2LevelWindow.activeSelf);
-        var sdk = SDKManager.Instance();
-        sdk.pays = true;
+        SDKManager.Instance().pays = true;
         c.UnlockScene2FreeWindow.GetComponent<UnlockItem>().OnRealMoneyUnlock();
-        sdk.pays = false;
         Assert.True(GameConfiguration.GetScene2FreeUnlockState());
         Assert.True(c.unlockScene2Freeimage.activeSelf);
         Assert.False(c.lockScene2Freeimage.activeSelf);

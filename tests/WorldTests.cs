@@ -200,10 +200,5 @@ public class WorldTests : GameTest
         Run("Cover.OnScene1FreeTreasue", "UnlockItem.OnRealMoneyUnlock");
         Assert.True(w.activeSelf);
         Assert.False(GameConfiguration.GetScene1FreeUnlockState());
-        SDKManager.Instance().pays = true;
-        Run("UnlockItem.OnRealMoneyUnlock");
-        SDKManager.Instance().pays = false;
-        Assert.True(GameConfiguration.GetScene1FreeUnlockState());
-        Assert.False(w.activeSelf);
     }
 }

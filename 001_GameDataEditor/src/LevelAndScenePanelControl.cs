@@ -27,11 +27,6 @@ public class LevelAndScenePanelControl : MonoBehaviour
         panel.SetActive(true);
     }
 
-    public void Close()
-    {
-        panel.SetActive(false);
-    }
-
     public void OnLevel(int n)
     {
         GDELevelData level = Main.Sington().GetNowLevelData(n);

@@ -8,13 +8,11 @@ public class UITween : MonoBehaviour
     static readonly List<UITween> tweens = new List<UITween>();
 
     public string tweenName;
-    public bool shown;
     public bool startHidden;
 
     void Awake()
     {
         tweens.Add(this);
-        shown = true;
         if (startHidden) SetHide();
     }
 
@@ -55,13 +53,11 @@ public class UITween : MonoBehaviour
 
     public void SetShow()
     {
-        shown = true;
         gameObject.SetActive(true);
     }
 
     public void SetHide()
     {
-        shown = false;
         gameObject.SetActive(false);
     }
 }

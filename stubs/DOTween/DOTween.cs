@@ -15,8 +15,6 @@ namespace DG.Tweening
         public float duration;
         public bool ignoreTimeScale;
         public int loops = 1;
-        public Ease ease;
-        public object id;
         public TweenCallback onComplete;
         float elapsed;
         int loopsDone;
@@ -107,8 +105,8 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops; return t; }
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
+        public static T SetId<T>(this T t, object id) where T : Tween { return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }
 

@@ -31,7 +31,7 @@ namespace UnityEngine
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
-    public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Return, Escape }
+    public enum KeyCode { B, C, V }
 
     public static class Input
     {
@@ -87,9 +87,7 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object
         {
-            if (typeof(T) == typeof(Sprite)) return (T)(Object)new Sprite { name = path };
-            var o = Load(path);
-            return o as T ?? (o as GameObject)?.GetComponent<T>();
+            return new Sprite { name = path } as T;
         }
     }
 
@@ -119,17 +117,14 @@ namespace UnityEngine
         public Vector3 velocity, centerOfMass;
     }
 
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
+    public class Collider : Component { }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1, pitch = 1, spatialBlend;
-        public bool loop, isPlaying;
-        public void Play() { isPlaying = true; }
+        public bool loop;
+        public void Play() { }
     }
 
     public struct AnimatorStateInfo
@@ -151,5 +146,5 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
             get { return _parent == null ? position : Quaternion.Inverse(_parent.rotation) * (position - _parent.position); }
             set { position = _parent == null ? value : _parent.position + _parent.rotation * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Transform parent { get { return _parent; } set { SetParent(value); } }
