@@ -56,7 +56,7 @@ namespace Example
                 windows[i].SetActive(false);
             }
             var stars = Add<UnlockStarShow>("UnlockStarShow", cover.UnlockScene1FreeWindow.transform);
-            Tween("FreeUnlocked", stars.transform);
+            Tween("FreeUnlocked", stars.transform, true);
         }
 
         static void Garage()

@@ -20,6 +20,8 @@ public class MenuTests : GameTest
         Assert.NotNull(Find<CtrlChoose>());
         Run("Cover.OnCloseSetting");
         Assert.Null(Find<CtrlChoose>());
+        Run("Cover.OnSetting");
+        Assert.NotNull(Find<CtrlChoose>());
         Assert.Equal("Help", Go("Cover.OnHelp"));
         Load("Cover");
         Assert.False(Find<Cover>().sound.isOn);
@@ -56,6 +58,22 @@ public class MenuTests : GameTest
         Assert.Equal("Garage", Go("Cover.OnScene2FreeTreasue"));
         Assert.True(ModeInfo.GetSington().IsInFreeMode());
         Assert.Equal("scene2", Main.Sington().GetUserData().nowScene);
+    }
+
+    [Fact]
+    public void J1_FreeModeByStars()
+    {
+        for (int i = 1; i < 5; i++) Main.Sington().GetNowLevelData(i).nowStars = 3;
+        Main.Sington().GetNowLevelData(4).nowStars = 2;
+        Load("Cover");
+        Run("Cover.OnScene1FreeTreasue");
+        Assert.True(Find<Cover>().UnlockScene1FreeWindow.activeSelf);
+        Assert.Null(GameObject.Find("FreeUnlocked"));
+        Main.Sington().GetNowLevelData(4).nowStars = 3;
+        Assert.Equal("Garage", Go("Cover.OnScene1FreeTreasue"));
+        Assert.Equal(GameMode.Treasure_hunt, GameConfiguration.GetGameMode());
+        Assert.Equal("ingame", Go("Garage.Play"));
+        Assert.NotNull(GameObject.Find("Level/LevelMode(Clone)"));
     }
 
     [Fact]

@@ -88,8 +88,6 @@ public class Cover : SDKComponent
 
     public void OnSetting()
     {
-        // isSettingOpen is not cleared by OnCloseSetting, so after closing that way the next
-        // OnSetting call hides instead of showing.
         if(!isSettingOpen)
         {
             isSettingOpen = true;
@@ -105,6 +103,7 @@ public class Cover : SDKComponent
 
     public void OnCloseSetting()
     {
+        isSettingOpen = false;
         UITween.HideTween("Setting");
     }
 

@@ -23,7 +23,8 @@ public class GameConfiguration
         PlayerPrefs.SetInt("GameMode", (int)mode);
     }
 
-    public static bool GetScene1FreeUnlockState() { return PlayerPrefs.GetInt("Scene1FreeUnlock", 0) == 1; }
+    // Scene 1's free mode opens when bought or once enough stars are earned, as FreshFreeModeTip counts it.
+    public static bool GetScene1FreeUnlockState() { return PlayerPrefs.GetInt("Scene1FreeUnlock", 0) == 1 || GetNowUnLockStar() >= NeedUnlockStar; }
     public static bool GetScene2FreeUnlockState() { return PlayerPrefs.GetInt("Scene2FreeUnlock", 0) == 1; }
     public static bool GetScene2LevelUnlockState() { return PlayerPrefs.GetInt("Scene2LevelUnlock", 0) == 1; }
     public static void SetScene1FreeUnlockMode() { PlayerPrefs.SetInt("Scene1FreeUnlock", 1); }
