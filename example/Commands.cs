@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -11,8 +12,11 @@ namespace Example
     /// <summary>The start's commands: button presses, waiting, posted notifications and the screen.</summary>
     public static class Commands
     {
-        // Purchase rewards are no button: only the store's answer to a paid bill runs them.
-        static readonly string[] purchaseRewards = { "BuySucceeded", "UnlockScene1FreeMode", "UnlockScene2FreeMode", "UnlockScene2LevelMode", "firstPurchaseReward" };
+        // Purchase and ad rewards are no button: only the store's answer to a paid bill or a watched ad runs them.
+        static readonly string[] rewards = { "BuySucceeded", "UnlockScene1FreeMode", "UnlockScene2FreeMode", "UnlockScene2LevelMode", "firstPurchaseReward",
+            "GetFirstPurchaseReward", "OnRewardAdCompleted", "UnlockCarByWatchAd" };
+        // Methods that a scene button runs: pressed only as that button.
+        static readonly Dictionary<string, string> buttons = new Dictionary<string, string> { { "Garage.BuyCar", "Garage.cashBuyCarButton" } };
 
         /// <summary>Runs one command line; returns false on quit.</summary>
         public static bool Run(string line, TextWriter output)
@@ -42,9 +46,15 @@ namespace Example
             // A toggle or button field of the component: set the toggle, or click the button.
             var field = type.GetField(command.Substring(dot + 1));
             if (field?.GetValue(target) is Toggle toggle) toggle.isOn = bool.Parse(arg);
-            else if (field?.GetValue(target) is Button button) button.onClick.Invoke();
+            else if (field?.GetValue(target) is Button button)
+            {
+                if (!button.gameObject.activeInHierarchy) return "refused: " + command + " is hidden";
+                button.onClick.Invoke();
+            }
+            else if (field != null) return command + " is neither a toggle nor a button";
             if (field != null) return "ok " + command + (arg == null ? "" : " " + arg);
-            if (purchaseRewards.Contains(command.Substring(dot + 1))) return "refused: " + command + " runs only from a paid bill";
+            if (rewards.Contains(command.Substring(dot + 1))) return "refused: " + command + " runs only from a paid bill or a watched ad";
+            if (buttons.TryGetValue(command, out var pressed)) return "refused: " + command + " is pressed as " + pressed;
             var method = type.GetMethods().FirstOrDefault(m => m.Name == command.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1));
             if (method == null) return "no method " + command;
             object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };

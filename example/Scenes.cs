@@ -20,6 +20,7 @@ namespace Example
         public static void Register()
         {
             SceneManager.Register("Cover", Cover);
+            SceneManager.Register("SceneSelect", Cover);
             SceneManager.Register("Help", () => { Tween("Help"); Add<HelpCtrl>("Help"); });
             SceneManager.Register("Garage", Garage);
             SceneManager.Register("ingame", Ingame);
@@ -61,15 +62,16 @@ namespace Example
 
         static void Garage()
         {
-            foreach (var name in new[] { "LargeCircle", "BottomPanel", "ButtonSwitch", "CarLock_Play", "UpgradeButton", "OnlyMoney",
+            foreach (var name in new[] { "LargeCircle", "BottomPanel", "ButtonSwitch", "CarLock_Play", "UpgradeButton",
                 "PaintBanner", "WheelBanner", "BuyCarBanner", "UpgardeBanner" })
                 Tween(name);
             Tween("SettingButton", null, true);
             var carLock = Tween("CarLock", null, true);
+            Tween("OnlyMoney", carLock.transform);
             var top = Add<TopBarW>("TopBar");
-            top.settingButton = Add<ThreeStateButton>("settingButton", top.transform);
-            top.dailyButton = Add<ThreeStateButton>("dailyButton", top.transform);
-            top.firstPuechaseButton = Add<ThreeStateButton>("firstPuechaseButton", top.transform);
+            top.settingButton = Unlit("settingButton", top.transform);
+            top.dailyButton = Unlit("dailyButton", top.transform);
+            top.firstPuechaseButton = Unlit("firstPuechaseButton", top.transform);
             Add<Coins>("Coins", top.transform);
             Add<FirstPurchaseSingleton>("FirstPurchaseSingleton");
             var levels = Add<LevelAndScenePanelControl>("LevelAndScenePanel");
@@ -81,18 +83,31 @@ namespace Example
             garage.CarTouchRota_Car = Add<CarTouchRota>("CarTouchRota_Car", go.transform);
             garage.CarTouchRota_Loader = Add<CarTouchRota>("CarTouchRota_Loader", go.transform);
             foreach (var f in new[] { "paintButton", "wheelButton", "upgredeButton", "buyCarButton" })
-                typeof(Garage).GetField(f).SetValue(garage, Add<ThreeStateButton>(f, go.transform));
+                typeof(Garage).GetField(f).SetValue(garage, Unlit(f, go.transform));
             garage.buyCarScroller = Scroller<BuyCarControl, BuyCarItemView>(garage, "BuyCar", (c, s, cell) => { c.garage = garage; c.scroller = s; c.cellPrefab = cell; return c; });
             garage.paintScroller = Scroller<PaintItemControl, CarItemsView>(garage, "Paint", (c, s, cell) => { c.garage = garage; c.scroller = s; c.cellPrefab = cell; return c; });
             garage.wheelScroller = Scroller<WheelItemControl, CarItemsView>(garage, "Wheel", (c, s, cell) => { c.garage = garage; c.scroller = s; c.cellPrefab = cell; return c; });
             garage.CarControl = garage.buyCarScroller.GetComponent<BuyCarControl>();
             garage.paintItemControl = garage.paintScroller.GetComponent<PaintItemControl>();
             garage.wheelControl = garage.wheelScroller.GetComponent<WheelItemControl>();
+            var watchAd = Add<WatchAdGetReward>("watchAdUnlockCar", carLock.transform);
+            watchAd.OnReward.AddListener(garage.UnlockCarByWatchAd);
+            garage.watchAdUnlockCar = watchAd.gameObject;
             Fill(garage);
-            foreach (var unlock in new Component[] { garage.cashBuyCarButton, garage.realMoneyBuyCarButton, garage.claimCarButton, garage.CarNeedRealMoneyText, garage.carNeedMoney })
+            foreach (var unlock in new Component[] { garage.cashBuyCarButton, garage.realMoneyBuyCarButton, garage.claimCarButton })
                 unlock.transform.SetParent(carLock.transform);
-            garage.watchAdUnlockCar.transform.SetParent(carLock.transform);
+            garage.carNeedMoney.transform.SetParent(garage.cashBuyCarButton.transform);
+            garage.CarNeedRealMoneyText.transform.SetParent(garage.realMoneyBuyCarButton.transform);
+            garage.cashBuyCarButton.onClick.AddListener(garage.BuyCar);
             garage.changeCarToggle.onValueChanged.AddListener(on => garage.OnChangeCar());
+        }
+
+        /// <summary>A ThreeStateButton whose blank light (red point) starts off.</summary>
+        static ThreeStateButton Unlit(string name, Transform parent)
+        {
+            var button = Add<ThreeStateButton>(name, parent);
+            button.lightObj.SetActive(false);
+            return button;
         }
 
         static EnhancedScroller Scroller<TControl, TCell>(Garage garage, string name, Func<TControl, EnhancedScroller, TCell, TControl> wire)
@@ -190,6 +205,7 @@ namespace Example
                     item.carIndex = car;
                     item.mask.SetActive(false);
                     item.purchaseReward.AddListener(() => UnityEngine.Object.FindObjectOfType<Garage>()?.firstPurchaseReward());
+                    item.purchaseReward.AddListener(() => UnityEngine.Object.FindObjectOfType<TopBarW>()?.GetFirstPurchaseReward());
                     fill.cashButtonsIcons.Add(new Sprite());
                 }
                 fill.itemsPurchaseKey.AddRange(new[] { "first_purchase_1", "first_purchase_2" });
