@@ -99,6 +99,8 @@ namespace Example
             garage.carNeedMoney.transform.SetParent(garage.cashBuyCarButton.transform);
             garage.CarNeedRealMoneyText.transform.SetParent(garage.realMoneyBuyCarButton.transform);
             garage.cashBuyCarButton.onClick.AddListener(garage.BuyCar);
+            garage.realMoneyBuyCarButton.onClick.AddListener(garage.OnRealMoneyBuy);
+            garage.claimCarButton.onClick.AddListener(garage.OnGiftCarClaim);
             garage.changeCarToggle.onValueChanged.AddListener(on => garage.OnChangeCar());
         }
 

@@ -135,7 +135,7 @@ public class GarageTests : GameTest
         s.Drag(2);
         Run("Garage.cashBuyCarButton");
         Assert.Equal("Not enough cash!\nDo you want to buy some?", Info);
-        Run("Garage.OnRealMoneyBuy");
+        Run("Garage.realMoneyBuyCarButton");
         Assert.False(g.cars[3].isunlcok);
         Assert.True(On("CarLock"));
         SDKManager.Instance().pays = true;
@@ -155,7 +155,7 @@ public class GarageTests : GameTest
         Assert.True(g.claimCarButton.gameObject.activeSelf);
         Assert.StartsWith("refused", Run("Garage.cashBuyCarButton"));
         Assert.False(g.cars[6].isunlcok);
-        Run("Garage.OnGiftCarClaim");
+        Run("Garage.claimCarButton");
         Assert.Equal(WidgetName.FirstPuechasePanel, Top.Id);
         Assert.True(Top.gameObject.activeSelf);
         Assert.False(g.cars[6].isunlcok);
