@@ -55,6 +55,28 @@ public class GarageTests : GameTest
     }
 
     [Fact]
+    public void J3_AwakeWithCarsShown()
+    {
+        var build = (System.Action)typeof(Example.Scenes).GetMethod("Garage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).CreateDelegate(typeof(System.Action));
+        UnityEngine.SceneManagement.SceneManager.Register("Garage", () =>
+        {
+            build();
+            var toggle = Find<Garage>().changeCarToggle;
+            var listeners = toggle.onValueChanged;
+            toggle.onValueChanged = new UnityEngine.UI.Toggle.ToggleEvent();
+            toggle.isOn = false;
+            toggle.onValueChanged = listeners;
+        });
+        U.nowLoader = "Loader3";
+        U.nowCar = "Car2";
+        Load("Garage");
+        Assert.Same(G.cars_Car, G.cars);
+        Assert.Equal(1, G.nowCar);
+        Run("Garage.changeCarToggle true");
+        Assert.Equal(2, G.nowCar);
+    }
+
+    [Fact]
     public void J4_PaintAndWheel()
     {
         Load("Garage");

@@ -47,6 +47,15 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void J8_WinInLastSecondsStopsTimer()
+    {
+        Play("wait 118", "post MissionComplete", "wait 4.5");
+        Assert.InRange(G.time, 0.9f, 1.1f);
+        Assert.True(U.win.activeSelf);
+        Assert.False(G.isFail || U.fail.activeSelf);
+    }
+
+    [Fact]
     public void J8_CrashAndLostGoodsFail()
     {
         Play("GoodTriger.SetGoods 0", "wait 0.5", "GoodTriger.SetGoods 1", "wait 2");

@@ -367,7 +367,7 @@ public class CarParkGameRule : MonoBehaviour
 
     void ShowGoodLoseOver()
     {
-        if (nowGoods == 0)
+        if (nowGoods == 0 && !isFail)
         {
             isFail = true;
             uiCtrl.ShowInfo("All the goods lost!");
@@ -407,6 +407,7 @@ public class CarParkGameRule : MonoBehaviour
     /// </summary>
     void MissionComplete(NotificationCenter.Notification note)
     {
+        iswin = true;
         notIngame = false;
         TimeManager.scale = 0.5f;
         MasterAudio.StopAllPlaylists();

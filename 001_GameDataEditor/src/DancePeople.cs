@@ -38,6 +38,7 @@ public class DancePeople : MonoBehaviour
         }
         else
         {
+            nowPoint = 0;
             transform.position = new Vector3(walkPoints[0].position.x, transform.position.y, walkPoints[0].position.z);
 
             RaycastHit hit;

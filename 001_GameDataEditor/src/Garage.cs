@@ -119,9 +119,9 @@ public class Garage : SDKComponent
             }
         }
 
-        // OnChangeCar_Awake swaps through nowCar, so it must start as the car index; the branch
-        // for the toggle then saves it back before it switches.
-        nowCar = nowCar_Car;
+        // OnChangeCar_Awake swaps through nowCar, so it must start as the index of the type the
+        // toggle does not show; the branch for the toggle then saves it back before it switches.
+        nowCar = changeCarToggle.isOn ? nowCar_Car : nowCar_Loader;
         OnChangeCar_Awake();
     }
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 public class NewGames : MonoBehaviour {
 
-	Button NewsButton;
+	public Button NewsButton;
 	
 	bool isLoaded = false;
 	void Start () {

@@ -15,9 +15,8 @@ public class UnlockStarShow : MonoBehaviour {
             nowNum.color = Color.white;
 
         }
-        else if (GameConfiguration.GetNowUnLockStar() > GameConfiguration.NeedUnlockStar)
+        else if (GameConfiguration.GetNowUnLockStar() >= GameConfiguration.NeedUnlockStar)
         {
-            // This is reached only with strictly more than NeedUnlockStar stars.
             GetComponentInChildren<UITween>().Show();
             ShowHintInfo.text = "Free Mode has been unlocked.You can go main menu to play.";
             nowNum.color = Color.white;
